@@ -44,7 +44,7 @@ namespace SilverlightApplication2.Tests
             }
             foreach (SystemLoadInfo point in published[30])
             {
-                Assert.InRange(point.CPULoad, 0, 0.9999999999);
+                Assert.True(point.CPULoad >= 0 && point.CPULoad < 1);
                 Assert.InRange(point.MemUsage, 100, 199);
                 Assert.Equal(Math.Floor(point.MemUsage), point.MemUsage);
             }
