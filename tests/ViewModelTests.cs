@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Threading;
-using SilverlightApplication2;
 using Telerik.Windows.Controls.Charting;
 using Xunit;
 
