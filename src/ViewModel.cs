@@ -20,7 +20,7 @@ namespace SilverlightApplication2
     {
         const int QueueCapacity = 30;
         private DispatcherTimer _timer1;
-        private Random _r = new Random();
+        private Random _random = new Random();
         /// <summary>
         /// Built field by field to drop the sub-second part, so every later timestamp lands on a
         /// whole or half second, e.g. 10:15:07.000, 10:15:07.500.
@@ -139,10 +139,10 @@ namespace SilverlightApplication2
             SystemLoadInfo sli = new SystemLoadInfo();
             // NextDouble gives a load in [0, 1), so the area series is a fraction, not a
             // percentage.
-            sli.CPULoad = _r.NextDouble();
+            sli.CPULoad = _random.NextDouble();
             sli.Time = now;
             // Next's upper bound is exclusive, so memory values are whole numbers from 100 to 199.
-            sli.MemUsage = _r.Next(100, 200);
+            sli.MemUsage = _random.Next(100, 200);
             _tmpCpuData.Enqueue(sli);
         }
     }
