@@ -19,7 +19,7 @@ namespace SilverlightApplication2
     public class ViewModel : ViewModelBase
     {
         const int QueueCapacity = 30;
-        private DispatcherTimer _timer1;
+        private DispatcherTimer _timer;
         private Random _random = new Random();
         /// <summary>
         /// Built field by field to drop the sub-second part, so every later timestamp lands on a
@@ -68,14 +68,14 @@ namespace SilverlightApplication2
             // before the first data arrives.
             SetUpSeriesMapping();
             SetUpTimer();
-            _timer1.Start();
+            _timer.Start();
         }
 
         private void SetUpTimer()
         {
-            _timer1 = new DispatcherTimer();
-            _timer1.Interval = TimeSpan.FromMilliseconds(500);
-            _timer1.Tick += new EventHandler(timer1_Tick);
+            _timer = new DispatcherTimer();
+            _timer.Interval = TimeSpan.FromMilliseconds(500);
+            _timer.Tick += new EventHandler(timer_Tick);
         }
 
         private void SetUpSeriesMapping()
@@ -117,7 +117,7 @@ namespace SilverlightApplication2
             ChartSeriesMapping = tmpSeriesMapping;
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void timer_Tick(object sender, EventArgs e)
         {
             // The clock advances by a fixed 500 ms per tick rather than reading the real time, so
             // points stay evenly spaced even if ticks run late.
