@@ -87,7 +87,7 @@ namespace SilverlightApplication2
             sm1.LegendLabel = "Memory Usage";
             sm1.SeriesDefinition = new LineSeriesDefinition();
             (sm1.SeriesDefinition as LineSeriesDefinition).ShowPointMarks = false;
-            (sm1.SeriesDefinition as LineSeriesDefinition).ShowItemLabels = false;
+            sm1.SeriesDefinition.ShowItemLabels = false;
             // Both series map the same Time property to X so they share one time axis in the
             // "Test" area.
             sm1.ItemMappings.Add(new ItemMapping("Time", DataPointMember.XValue));
